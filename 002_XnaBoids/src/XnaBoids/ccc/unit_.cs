@@ -1,0 +1,120 @@
+namespace torbelix
+{
+	using Microsoft.Xna.Framework;
+	using Microsoft.Xna.Framework.Audio;
+	using Microsoft.Xna.Framework.Content;
+	using Microsoft.Xna.Framework.Graphics;
+	using Microsoft.Xna.Framework.Input;
+	using Microsoft.Xna.Framework.Media;
+	using System;
+	using System.Drawing;
+	using System.Runtime.CompilerServices;
+	using WindowsGame1;
+
+	internal class unit球 : 基本Model
+	{
+        private VertexDeclaration decl = null;
+        private VertexPositionColor[] vpcUnit = null;
+        private VertexBuffer vbUnit = null;
+        private VertexPositionColor[] vpc射程1 = null;
+        private VertexBuffer vb射程1 = null;
+        private VertexPositionColor[] vpc射程2 = null;
+        private VertexBuffer vb射程2 = null;
+        private 線球 unit線球 = null;
+
+		public unit球()
+		{
+		}
+
+		public void Initialize(GraphicsDeviceManager graphics, float 半径)
+		{
+			float a = 半径;
+			this.unit線球 = new 線球(a, 4, false, Microsoft.Xna.Framework.Graphics.Color.Green, Microsoft.Xna.Framework.Graphics.Color.DarkGreen);
+			this.unit線球.Initialize(graphics);
+			this.decl = new VertexDeclaration(graphics.GraphicsDevice, VertexPositionColor.VertexElements);
+			a = 半径 / 2f;
+			this.vbUnit = new VertexBuffer(graphics.GraphicsDevice, typeof(VertexPositionColor), 12, BufferUsage.WriteOnly);
+			this.vpcUnit = new VertexPositionColor[12];
+			int num2 = 0;
+			this.vpcUnit[num2].Position = new Vector3(-a, 0f, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Red;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(a, 0f, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Red;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, 0f, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Green;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, a, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Green;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, 0f, -a);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Blue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Blue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(a, 0f, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, a, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(-a, 0f, 0f);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
+			num2++;
+			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
+			num2++;
+			this.vbUnit.SetData<VertexPositionColor>(this.vpcUnit);
+			a = 半径;
+			this.vb射程1 = new VertexBuffer(graphics.GraphicsDevice, typeof(VertexPositionColor), 33, BufferUsage.WriteOnly);
+			this.vpc射程1 = new VertexPositionColor[33];
+			float num = 1.5f;
+			for (int i = 0; i < 33; i++)
+			{
+				float num4 = (float) Math.Sin((double) (0.19634954084936207 * i));
+				float num5 = (float) Math.Cos((double) (0.19634954084936207 * i));
+				float num6 = num * num5;
+				float num7 = num * num4;
+				this.vpc射程1[i].Position = new Vector3(num6, num7, a);
+				this.vpc射程1[i].Color = Microsoft.Xna.Framework.Graphics.Color.Yellow;
+			}
+			this.vb射程1.SetData<VertexPositionColor>(this.vpc射程1);
+			this.vb射程2 = new VertexBuffer(graphics.GraphicsDevice, typeof(VertexPositionColor), 33, BufferUsage.WriteOnly);
+			this.vpc射程2 = new VertexPositionColor[33];
+			num = 1f;
+			for (int j = 0; j < 33; j++)
+			{
+				float num9 = (float) Math.Sin((double) (0.19634954084936207 * j));
+				float num10 = (float) Math.Cos((double) (0.19634954084936207 * j));
+				float num11 = num * num10;
+				float num12 = num * num9;
+				this.vpc射程2[j].Position = new Vector3(num11, num12, a);
+				this.vpc射程2[j].Color = Microsoft.Xna.Framework.Graphics.Color.Blue;
+			}
+			this.vb射程2.SetData<VertexPositionColor>(this.vpc射程2);
+		}
+
+		public void Draw2(GraphicsDeviceManager graphics, Effect effect2)
+		{
+			graphics.GraphicsDevice.VertexDeclaration = this.decl;
+			this.unit線球.Draw2(graphics, effect2);
+			graphics.GraphicsDevice.Vertices[0].SetSource(this.vbUnit, 0, VertexPositionColor.SizeInBytes);
+			effect2.Begin();
+			foreach (EffectPass pass in effect2.CurrentTechnique.Passes)
+			{
+				pass.Begin();
+				graphics.GraphicsDevice.DrawPrimitives(PrimitiveType.LineList, 0, 6);
+				pass.End();
+			}
+			effect2.End();
+		}
+	}
+}
