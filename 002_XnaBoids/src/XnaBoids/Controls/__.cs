@@ -5,7 +5,7 @@ namespace torbelix
 	using System;
 	using WindowsGame1;
 
-	internal class 線球 : 基本Model
+	internal class 線球 : Boid基本Model
 	{
         private Vector3[,] m_水平線;
         private Vector3[,] m_垂直線;

@@ -3,9 +3,10 @@ using System;
 using System.Linq;
 
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Keys = Microsoft.Xna.Framework.Input.Keys;
+using ButtonState = Microsoft.Xna.Framework.Input.ButtonState;
 
 using System.Windows.Forms;
 using System.Xml;
@@ -243,7 +244,7 @@ namespace WindowsGame1
                 b初回起動 = false;
                 try
                 {
-                    string fileName = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\XnaBoids.config";
+                    string fileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "XnaBoids.config");
                     this.XMLload(fileName);
                 }
                 catch (Exception e)
@@ -500,7 +501,7 @@ namespace WindowsGame1
         /// </summary>
         protected override void UnloadContent()
         {
-            string fileName = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\XnaBoids.config";
+            string fileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "XnaBoids.config");
             this.XMLsave(fileName);
         }
 

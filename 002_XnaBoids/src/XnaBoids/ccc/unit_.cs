@@ -1,17 +1,15 @@
 namespace torbelix
 {
 	using Microsoft.Xna.Framework;
-	using Microsoft.Xna.Framework.Audio;
 	using Microsoft.Xna.Framework.Content;
 	using Microsoft.Xna.Framework.Graphics;
 	using Microsoft.Xna.Framework.Input;
-	using Microsoft.Xna.Framework.Media;
 	using System;
 	using System.Drawing;
 	using System.Runtime.CompilerServices;
 	using WindowsGame1;
 
-	internal class unit球 : 基本Model
+	internal class unit球 : Boid基本Model
 	{
         private VertexDeclaration decl = null;
         private VertexPositionColor[] vpcUnit = null;
