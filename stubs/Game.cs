@@ -11,7 +11,7 @@ using ButtonState = Microsoft.Xna.Framework.Input.ButtonState;
 
 namespace Microsoft.Xna.Framework
 {
-    public enum PlayerIndex { One, Two, Three, Four }
+    public enum PlayerIndex { One }
 
     public class GameTime
     {
@@ -119,7 +119,7 @@ namespace Microsoft.Xna.Framework
         public GraphicsDevice GraphicsDevice { get { return graphicsManager.GraphicsDevice; } }
         public bool IsFixedTimeStep { get; set; } = true;
         public bool IsMouseVisible { get; set; }
-        public TimeSpan TargetElapsedTime { get; set; } = TimeSpan.FromTicks(166667);
+        static readonly TimeSpan TargetElapsedTime = TimeSpan.FromTicks(166667);   // 60 frames a second
 
         protected virtual void Initialize() { LoadContent(); }
         protected virtual void LoadContent() { }

@@ -55,10 +55,10 @@ namespace Microsoft.Xna.Framework.Graphics
         public static Color Yellow { get { return new Color(D.Color.Yellow); } }
     }
 
-    public enum CullMode { None, CullClockwiseFace, CullCounterClockwiseFace }
-    public enum PrimitiveType { PointList = 1, LineList, LineStrip, TriangleList, TriangleStrip, TriangleFan }
+    public enum CullMode { None, CullClockwiseFace }
+    public enum PrimitiveType { LineList = 2, LineStrip, TriangleList }
     public enum BufferUsage { None, WriteOnly }
-    public enum VertexElementFormat { Single, Vector2, Vector3, Vector4, Color }
+    public enum VertexElementFormat { Vector3 = 2, Color = 4 }
     public enum VertexElementMethod { Default }
     public enum VertexElementUsage { Position, Normal, Color }
 

@@ -1,4 +1,6 @@
+using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using WindowsGame1;
 using Xunit;
@@ -6,6 +8,12 @@ using Xunit;
 /// <summary>Jobs 7 and 8: the settings and performance dialogs, opened by Game1's buttons.</summary>
 public class DialogTests
 {
+    static Color TrailEnd(BoidModel boid)
+    {
+        VertexPositionColor[] verts = (VertexPositionColor[])typeof(torbelix.軌跡2).GetField("verts", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(boid.m_軌跡);
+        return verts[verts.Length - 1].Color;
+    }
+
     [Fact]
     public void Settings_confirmed_reach_the_game_cancelled_ones_do_not_and_reinitialisation_restarts()
     {
@@ -14,6 +22,7 @@ public class DialogTests
             Form1設定 d = null;
             Vector3 circle = Vector3.Zero;
             F_Game first = null;
+            Color trailEnd = Color.White;
             g.Wait(1).Do(() =>
             {
                 d = g.Field<Form1設定>("m_Form1設定");
@@ -56,11 +65,19 @@ public class DialogTests
                 Assert.False(F_Game.cBoids.b進化A);
                 Assert.False(g.b描画);
                 first = g.Sim;
-                GameHarness.Answer(d, () => GameHarness.PressButton(d, "ゲーム初期化"), true);
+                g.背景色 = Color.Black;
+                GameHarness.Answer(d, () =>
+                {
+                    GameHarness.AnswerNextDialog();
+                    GameHarness.PressButton(d, "背景色...");
+                    trailEnd = TrailEnd(F_Game.group.teamA[0]);
+                    GameHarness.PressButton(d, "ゲーム初期化");
+                }, true);
             })
             .Click(10, 10)
             .Do(() =>
             {
+                Assert.Equal(Color.Black, trailEnd);
                 Assert.NotSame(first, g.Sim);
                 Assert.False(d.bゲーム初期化);
                 g.D_bGame = false;

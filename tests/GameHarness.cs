@@ -34,8 +34,12 @@ class GameHarness : Game1
         }
     }
 
+    /// <summary>What failed inside a modal dialog, thrown again on the game's next frame.</summary>
+    static Exception dialogFailure;
+
     protected override void Update(GameTime gameTime)
     {
+        if (dialogFailure != null) { Exception failure = dialogFailure; dialogFailure = null; throw failure; }
         if (steps.Count == 0) Exit();
         else if (steps.Peek()()) { steps.Dequeue(); framesOnStep = 0; }
         else if (++framesOnStep > 3000) throw new TimeoutException("a scripted step never came true");
@@ -78,16 +82,33 @@ class GameHarness : Game1
             dialog.VisibleChanged -= shown;
             dialog.BeginInvoke((Action)(() =>
             {
-                act();
-                ((Button)(ok ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
+                bool confirm = ok;
+                try { act(); }
+                catch (Exception failure) { dialogFailure = failure; confirm = false; }
+                ((Button)(confirm ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
             }));
         };
         dialog.VisibleChanged += shown;
     }
 
+    /// <summary>Confirms, as it stands, the next dialog that opens on top (such as a ColorDialog).</summary>
+    public static void AnswerNextDialog()
+    {
+        Form[] open = Application.OpenForms.Cast<Form>().ToArray();
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !open.Contains(f) && f.Visible);
+            if (dialog == null) return;
+            timer.Dispose();
+            PressButton(dialog, "OK");
+        };
+        timer.Start();
+    }
+
     public static void PressButton(Form dialog, string text)
     {
-        dialog.Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+        dialog.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
     }
 
     public Form Form { get { return Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "GameForm"); } }
