@@ -34,7 +34,6 @@ namespace Microsoft.Xna.Framework
         protected override void OnKeyDown(KeyEventArgs e) { Keyboard.Down.Add((Input.Keys)e.KeyCode); base.OnKeyDown(e); }
         protected override void OnKeyUp(KeyEventArgs e) { Keyboard.Down.Remove((Input.Keys)e.KeyCode); base.OnKeyUp(e); }
         protected override void OnDeactivate(EventArgs e) { Keyboard.Down.Clear(); base.OnDeactivate(e); }
-        protected override void OnActivated(EventArgs e) { Focus(); base.OnActivated(e); }
 
         protected override void OnMouseMove(MouseEventArgs e) { Mouse.State.X = e.X; Mouse.State.Y = e.Y; base.OnMouseMove(e); }
         protected override void OnMouseWheel(MouseEventArgs e) { Mouse.State.ScrollWheelValue += e.Delta; base.OnMouseWheel(e); }
@@ -148,6 +147,7 @@ namespace Microsoft.Xna.Framework
                     continue;
                 }
                 next = clock.Elapsed + TargetElapsedTime;
+                if (Form.ActiveForm == form && !form.Focused) form.Focus();   // the window itself takes the keys
                 Update(gameTime);
                 if (exiting) break;
                 Draw(gameTime);
