@@ -27,11 +27,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public byte G { get { return (byte)(PackedValue >> 8); } }
         public byte B { get { return (byte)PackedValue; } }
         public Vector4 ToVector4() { return new Vector4(R / 255f, G / 255f, B / 255f, A / 255f); }
-        public static bool operator ==(Color a, Color b) { return a.PackedValue == b.PackedValue; }
-        public static bool operator !=(Color a, Color b) { return a.PackedValue != b.PackedValue; }
-        public override bool Equals(object obj) { return obj is Color && (Color)obj == this; }
-        public override int GetHashCode() { return (int)PackedValue; }
-        public override string ToString() { return "{R:" + R + " G:" + G + " B:" + B + " A:" + A + "}"; }
 
         public static Color Black { get { return new Color(D.Color.Black); } }
         public static Color Blue { get { return new Color(D.Color.Blue); } }
