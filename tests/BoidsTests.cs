@@ -114,7 +114,7 @@ public class BoidsTests
 
         Step(game);
         float startY = F_Game.group.teamA[0].pos.Y;
-        for (int i = 0; i < 50; i++) Step(game);
+        for (int i = 0; i < 200; i++) Step(game);   // a U-turn at 3 degrees a step, then upward
         Assert.Matches("ゲーム1 回 : .*(勝利|引き分け)", game.stGame結果);
         Assert.True(F_Game.group.teamA[0].pos.Y > startY, "team A heads for (0, 320, 0)");
         Assert.Equal(deadPos, dead.pos);

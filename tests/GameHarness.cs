@@ -30,6 +30,8 @@ class GameHarness : Game1
         {
             game.Do(() => game.Raise("OnKeyUp", new KeyEventArgs(Keys.Escape)));   // the last run's Escape
             script(game);
+            game.Do(() => typeof(Game1).GetField("bゲーム進行", All).SetValue(game, false))   // no step left running
+                .Wait(2).Until(() => !F_Game.m_bThread);
             game.Run();
         }
     }
