@@ -67,7 +67,7 @@ public class BoidsTests
         F_Game.cBoids.得点集計8(team, "A", ref interval, ref gen);
 
         Assert.Equal(new[] { 6, 6, 6, 4, 4, 2, 0 }, team.Skip(11).Take(7).Select(b => b.Boids世代));
-        Assert.InRange(team[11].Boids分離len, 9.6f, 10.4f);
+        Assert.InRange(team[11].Boids分離len, 9.599f, 10.401f);   // 96% to 104%, float rounding aside
         Assert.All(team.Take(10), b => Assert.Equal(0, b.Boids世代));   // 11 wolves: no evolution
         Assert.All(team, b => Assert.Equal(0, b.Boids得点));
         Assert.Equal(0, interval);
