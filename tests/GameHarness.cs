@@ -21,11 +21,12 @@ class GameHarness : Game1
     int framesOnStep;
 
     /// <summary>Where Game1 keeps XnaBoids.config: beside the running exe.</summary>
-    public static string ConfigPath { get { return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "XnaBoids.config"); } }
+    static string ConfigPath { get { return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "XnaBoids.config"); } }
 
-    public static void Run(Action<GameHarness> script, bool keepConfig = false)
+    /// <summary>Runs a game from the given XnaBoids.config (none: a first start) and gives back the one it saved on exit.</summary>
+    public static string Run(Action<GameHarness> script, string config = null)
     {
-        if (!keepConfig) File.Delete(ConfigPath);
+        if (config == null) File.Delete(ConfigPath); else File.WriteAllText(ConfigPath, config);
         using (GameHarness game = new GameHarness())
         {
             game.Do(() => game.Raise("OnKeyUp", new KeyEventArgs(Keys.Escape)));   // the last run's Escape
@@ -34,6 +35,9 @@ class GameHarness : Game1
                 .Wait(2).Until(() => !F_Game.m_bThread);
             game.Run();
         }
+        string saved = File.Exists(ConfigPath) ? File.ReadAllText(ConfigPath) : null;
+        File.Delete(ConfigPath);
+        return saved;
     }
 
     /// <summary>What failed inside a modal dialog, thrown again on the game's next frame.</summary>

@@ -14,7 +14,7 @@ public class GameTests
     public void Start_opens_the_paused_world_view_space_runs_it_and_escape_saves_on_exit()
     {
         string title = null;
-        GameHarness.Run(g => g.Wait(2)
+        string saved = GameHarness.Run(g => g.Wait(2)
             .Do(() =>
             {
                 Assert.Equal("ワールド表示", g.View);
@@ -30,7 +30,7 @@ public class GameTests
             .Do(() => Assert.False(g.Field<bool>("bゲーム進行")))
             .Key(Keys.Escape)
             .Do(() => Assert.Fail("Escape did not exit")));
-        Assert.Contains("<F_group", File.ReadAllText(GameHarness.ConfigPath));
+        Assert.Contains("<F_group", saved);
     }
 
     [Fact]

@@ -11,7 +11,7 @@ public class PersistenceTests
     public void The_next_start_loads_the_group_flags_colour_and_team_set_up_saved_on_exit()
     {
         GameHarness first = null;
-        GameHarness.Run(g => g.Wait(1).Do(() =>
+        string saved = GameHarness.Run(g => g.Wait(1).Do(() =>
         {
             first = g;
             g.m_ワールド線球半径 = 300f;
@@ -49,6 +49,6 @@ public class PersistenceTests
             g.D_bGame = false;
             F_Game.cBoids.bLog作成B = false;
             F_Game.cBoids.b進化A = true;
-        }), keepConfig: true);
+        }), saved);
     }
 }
