@@ -151,10 +151,7 @@ namespace Microsoft.Xna.Framework
                 Update(gameTime);
                 if (exiting) break;
                 Draw(gameTime);
-                using (System.Drawing.Graphics g = form.CreateGraphics())
-                {
-                    g.DrawImageUnscaled(form.Device.BackBuffer, 0, 0);
-                }
+                form.Refresh();   // OnPaint shows the back buffer
             }
             UnloadContent();
             if (!form.IsDisposed) form.Close();
