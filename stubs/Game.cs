@@ -40,6 +40,14 @@ namespace Microsoft.Xna.Framework
         protected override void OnMouseDown(MouseEventArgs e) { Button(e, ButtonState.Pressed); base.OnMouseDown(e); }
         protected override void OnMouseUp(MouseEventArgs e) { Button(e, ButtonState.Released); base.OnMouseUp(e); }
 
+        /// <summary>A modal dialog disables the window and takes the mouse-up of the click that opened it: the buttons are read as they are.</summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            Mouse.State.LeftButton = (Control.MouseButtons & MouseButtons.Left) != 0 ? ButtonState.Pressed : ButtonState.Released;
+            Mouse.State.RightButton = (Control.MouseButtons & MouseButtons.Right) != 0 ? ButtonState.Pressed : ButtonState.Released;
+            base.OnEnabledChanged(e);
+        }
+
         void Button(MouseEventArgs e, ButtonState state)
         {
             Mouse.State.X = e.X;

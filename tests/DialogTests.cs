@@ -88,7 +88,7 @@ public class DialogTests
     }
 
     [Fact]
-    public void Performance_confirmed_reaches_the_picked_boid_and_cancel_leaves_it()
+    public void Performance_confirmed_reaches_the_picked_boid_the_next_click_counts_and_cancel_leaves_it()
     {
         GameHarness.Run(g =>
         {
@@ -111,7 +111,9 @@ public class DialogTests
                 }, true);
             })
             .Click(400, 300).Wait(1)
-            .Click(10, 40)
+            .Press(10, 40)
+            .Click(60, 10)
+            .Until(() => g.Sim.c > 0)
             .Do(() =>
             {
                 Assert.Equal(MathHelper.ToRadians(90), boid.Boids方位視角);

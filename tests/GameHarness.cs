@@ -62,10 +62,15 @@ class GameHarness : Game1
         return Do(() => Raise("OnKeyUp", new KeyEventArgs(key)));
     }
     public GameHarness MoveTo(int x, int y) { return Do(() => Raise("OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, x, y, 0))); }
-    public GameHarness Click(int x, int y)
+    /// <summary>The left button goes down on the window; its mouse-up is left to whatever takes it (a dialog).</summary>
+    public GameHarness Press(int x, int y)
     {
         MoveTo(x, y);
-        Do(() => Raise("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)));
+        return Do(() => Raise("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)));
+    }
+    public GameHarness Click(int x, int y)
+    {
+        Press(x, y);
         return Do(() => Raise("OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)));
     }
 
