@@ -28,7 +28,8 @@ public class BoidsTests
     {
         int before = game.c;
         game.Update();
-        SpinWait.SpinUntil(() => game.c > before);
+        Assert.True(game.bThread || game.c > before, "busy from the hand-over on, so that the next frame starts no second step");
+        SpinWait.SpinUntil(() => game.c > before && !game.bThread);
     }
 
     static void Place(BoidModel boid, float x, float y, float z)
@@ -39,7 +40,7 @@ public class BoidsTests
     }
 
     [Fact]
-    public void A_step_moves_the_boids_and_turns_a_crowded_boid_toward_the_emptiest_side()
+    public void A_step_moves_the_boids_turns_a_crowded_boid_toward_the_emptiest_side_and_keeps_a_lone_one_on_its_heading()
     {
         F_Game game = NewGame(0, 3, 0, 0);
         BoidModel[] team = F_Game.group.teamA;
@@ -51,6 +52,16 @@ public class BoidsTests
         Assert.NotEqual(Vector3.Zero, team[0].pos);
         Assert.Equal(2, team[0].Boids_i分離);
         Assert.True(team[0].単位行列.Backward.Y < 0, "turned toward the empty side below");
+
+        game = NewGame(2, 1, 0, 0);
+        game.ワールド線球半径 = 280;
+        team = F_Game.group.teamA;   // 0, 1 狼 in each other's cohesion, 2 羊 seeing them ahead
+        Place(team[0], 0, 0, 0);
+        Place(team[1], 10, 0, 0);
+        Place(team[2], 0, 0, -30);
+        Step(game);
+        team[2].Copy_Update();
+        Assert.Equal(0f, team[2].単位行列.Backward.X, 3);
     }
 
     [Fact]
@@ -144,7 +155,7 @@ public class BoidsTests
             int before = game.c;
             game.Update();
             seen[i] = boid.pos;
-            SpinWait.SpinUntil(() => game.c > before);
+            SpinWait.SpinUntil(() => game.c > before && !game.bThread);
         }
         Assert.Equal(seen[3], Trail(boid)[0]);
         boid.Copy_Update();

@@ -344,6 +344,7 @@ namespace WindowsGame1
                 同種前 = Vector3.Zero;
                 preferred_velocity = -1.0f;
                 結合position = Vector3.Zero;
+                vec2 = Vector3.Zero;
                 i結合 = 0;
 
                 for (int k = 0; k < i右上左.Length; k++)

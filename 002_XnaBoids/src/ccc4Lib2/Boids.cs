@@ -79,8 +79,8 @@ namespace WindowsGame1
                 cBoids.得点集計8(group.teamA, "A", ref 集計間隔A, ref 世代A);
                 cBoids.得点集計8(group.teamB, "B", ref 集計間隔B, ref 世代B);
             }
-            m_bThread = false;
             m_c++;
+            m_bThread = false;
         }
         #endregion
         #region データ集計
@@ -475,6 +475,7 @@ namespace WindowsGame1
                 {
                     group.teamB[i].Copy_Update();
                 }
+                m_bThread = true;
                 Exデリゲート.BeginInvoke(null, null);
             }
 
