@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework.Graphics;
@@ -124,7 +125,18 @@ public class DialogTests
                 GameHarness.Answer(d, () => d.maskedTextBox2分離距離.Text = "9", false);
             })
             .Click(10, 40)
-            .Do(() => Assert.Equal(5.5f, boid.Boids分離len));
+            .Do(() =>
+            {
+                Assert.Equal(5.5f, boid.Boids分離len);
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a decimal comma
+                GameHarness.Answer(d, () => { }, true);
+            })
+            .Click(10, 40)
+            .Do(() =>
+            {
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+                Assert.Equal(5.5f, boid.Boids分離len);
+            });
         });
     }
 }

@@ -577,6 +577,7 @@ namespace WindowsGame1
                     {
                         if (m_Game.bGame)
                         {
+                            int c = 0;
                             do
                             {
                                 this.表示ユニットNoA++;
@@ -585,7 +586,7 @@ namespace WindowsGame1
                                 {
                                     this.表示ユニットNoA = 0;
                                 }
-                            } while (F_Game.group.teamA[this.表示ユニットNoA].m_HP <= 0);
+                            } while (F_Game.group.teamA[this.表示ユニットNoA].m_HP <= 0 && ++c < F_Game.group.teamA.Length);
                         }
                         else
                         {
@@ -601,6 +602,7 @@ namespace WindowsGame1
                     {
                         if (m_Game.bGame)
                         {
+                            int c = 0;
                             do
                             {
                                 this.表示ユニットNoA--;
@@ -609,7 +611,7 @@ namespace WindowsGame1
                                 {
                                     this.表示ユニットNoA = F_Game.group.teamA.Length - 1;
                                 }
-                            } while (F_Game.group.teamA[this.表示ユニットNoA].m_HP <= 0);
+                            } while (F_Game.group.teamA[this.表示ユニットNoA].m_HP <= 0 && ++c < F_Game.group.teamA.Length);
                         }
                         else
                         {
@@ -638,6 +640,7 @@ namespace WindowsGame1
                     {
                         if (m_Game.bGame)
                         {
+                            int c = 0;
                             do
                             {
                                 this.表示ユニットNoB++;
@@ -646,7 +649,7 @@ namespace WindowsGame1
                                 {
                                     this.表示ユニットNoB = 0;
                                 }
-                            } while (F_Game.group.teamB[this.表示ユニットNoB].m_HP <= 0);
+                            } while (F_Game.group.teamB[this.表示ユニットNoB].m_HP <= 0 && ++c < F_Game.group.teamB.Length);
                         }
                         else
                         {
@@ -662,6 +665,7 @@ namespace WindowsGame1
                     {
                         if (m_Game.bGame)
                         {
+                            int c = 0;
                             do
                             {
                                 this.表示ユニットNoB--;
@@ -670,7 +674,7 @@ namespace WindowsGame1
                                 {
                                     this.表示ユニットNoB = F_Game.group.teamB.Length - 1;
                                 }
-                            } while (F_Game.group.teamB[this.表示ユニットNoB].m_HP <= 0);
+                            } while (F_Game.group.teamB[this.表示ユニットNoB].m_HP <= 0 && ++c < F_Game.group.teamB.Length);
                         }
                         else
                         {
@@ -1065,11 +1069,11 @@ namespace WindowsGame1
             }
 
             this.m_Form2性能.label2ボイド情報.Text = "チーム" + チーム名 + " No." + No.ToString() + btype + " 世代:" + unit.Boids世代.ToString() ;
-            this.m_Form2性能.maskedTextBox1視角.Text = MathHelper.ToDegrees(unit.Boids方位視角).ToString("##0.00").PadLeft(6);
-            this.m_Form2性能.maskedTextBox2分離距離.Text = unit.Boids分離len.ToString("#0.00").PadLeft(5);
-            this.m_Form2性能.maskedTextBox3整列距離.Text = unit.Boids整列len.ToString("#0.00").PadLeft(5);
-            this.m_Form2性能.maskedTextBox4角度.Text = MathHelper.ToDegrees(unit.可能角度rad).ToString("#0.0000").PadLeft(7);
-            this.m_Form2性能.maskedTextBox5速度.Text = unit.最高速度.ToString("#0.0000").PadLeft(7);
+            this.m_Form2性能.maskedTextBox1視角.Text = MathHelper.ToDegrees(unit.Boids方位視角).ToString("##0.00", System.Globalization.NumberFormatInfo.InvariantInfo).PadLeft(6);
+            this.m_Form2性能.maskedTextBox2分離距離.Text = unit.Boids分離len.ToString("#0.00", System.Globalization.NumberFormatInfo.InvariantInfo).PadLeft(5);
+            this.m_Form2性能.maskedTextBox3整列距離.Text = unit.Boids整列len.ToString("#0.00", System.Globalization.NumberFormatInfo.InvariantInfo).PadLeft(5);
+            this.m_Form2性能.maskedTextBox4角度.Text = MathHelper.ToDegrees(unit.可能角度rad).ToString("#0.0000", System.Globalization.NumberFormatInfo.InvariantInfo).PadLeft(7);
+            this.m_Form2性能.maskedTextBox5速度.Text = unit.最高速度.ToString("#0.0000", System.Globalization.NumberFormatInfo.InvariantInfo).PadLeft(7);
 
 
             if (bFullScreen) graphics.ToggleFullScreen();
