@@ -189,6 +189,7 @@ namespace WindowsGame1
 
 
             v = Vector3.Cross(単位行列.Backward, pos);
+            if (Vector3.Zero == v) v = 単位行列.Left;
             v.Normalize();
 
             float r = Vector3.Dot(単位行列.Left, v);
@@ -219,10 +220,10 @@ namespace WindowsGame1
             m_HP = HPmax;
             b衝突 = false;
         }
+        static Random rnd = new Random();
         public void Boids進化()
         {
             Boids世代++;
-            Random rnd = new Random();
             Int32 i;
             Int32 min = 99;
             Int32 max = 102;
