@@ -132,47 +132,45 @@ namespace torbelix
 
 		public void c単位行列正規化()
 		{
-			float num3;
-			float num4;
-			float num5;
+			float rx;
+			float rz;
+			float ry;
 			this.c単位行列正規化カウンタ++;
-			if (0x800 >= this.c単位行列正規化カウンタ)
+			if (2048 >= this.c単位行列正規化カウンタ)
 			{
 				return;
 			}
-			Matrix m_単位行列 = this.m_単位行列;
-			Matrix matrix2;
+			Matrix m3 = this.m_単位行列;
+			Matrix m4;
 			if (Math.Abs(this.m_単位行列.Up.X) >= Math.Abs(this.m_単位行列.Up.Z))
 			{
-				Matrix matrix = this.m_単位行列;
-				num4 = (float)Math.Atan2((double)matrix.Up.X, (double)this.m_単位行列.Up.Y);
-				m_単位行列 *= Matrix.CreateRotationZ(num4);
-				num3 = (float)Math.Atan2((double)m_単位行列.Up.Z, (double)m_単位行列.Up.Y);
-				m_単位行列 *= Matrix.CreateRotationX(-num3);
-				num5 = (float)Math.Atan2((double)m_単位行列.Backward.X, (double)m_単位行列.Backward.Z);
-				matrix2 = Matrix.CreateRotationY(num5);
-				matrix2 *= Matrix.CreateRotationX(num3);
-				matrix2 *= Matrix.CreateRotationZ(-num4);
+				rz = (float)Math.Atan2(this.m_単位行列.Up.X, this.m_単位行列.Up.Y);
+				m3 *= Matrix.CreateRotationZ(rz);
+				rx = (float)Math.Atan2(m3.Up.Z, m3.Up.Y);
+				m3 *= Matrix.CreateRotationX(-rx);
+				ry = (float)Math.Atan2(m3.Backward.X, m3.Backward.Z);
+				m4 = Matrix.CreateRotationY(ry);
+				m4 *= Matrix.CreateRotationX(rx);
+				m4 *= Matrix.CreateRotationZ(-rz);
 			}
 			else
 			{
-				Matrix matrix3 = this.m_単位行列;
-				num3 = (float)Math.Atan2((double)matrix3.Up.Z, (double)this.m_単位行列.Up.Y);
-				m_単位行列 *= Matrix.CreateRotationX(-num3);
-				num4 = (float)Math.Atan2((double)m_単位行列.Up.X, (double)m_単位行列.Up.Y);
-				m_単位行列 *= Matrix.CreateRotationZ(num4);
-				num5 = (float)Math.Atan2((double)m_単位行列.Backward.X, (double)m_単位行列.Backward.Z);
-				matrix2 = Matrix.CreateRotationY(num5);
-				matrix2 *= Matrix.CreateRotationZ(-num4);
-				matrix2 *= Matrix.CreateRotationX(num3);
+				rx = (float)Math.Atan2(this.m_単位行列.Up.Z, this.m_単位行列.Up.Y);
+				m3 *= Matrix.CreateRotationX(-rx);
+				rz = (float)Math.Atan2(m3.Up.X, m3.Up.Y);
+				m3 *= Matrix.CreateRotationZ(rz);
+				ry = (float)Math.Atan2(m3.Backward.X, m3.Backward.Z);
+				m4 = Matrix.CreateRotationY(ry);
+				m4 *= Matrix.CreateRotationZ(-rz);
+				m4 *= Matrix.CreateRotationX(rx);
 			}
-			this.m_単位行列 = matrix2;
+			this.m_単位行列 = m4;
 			this.c単位行列正規化カウンタ = 0;
 		}
 
 		public Matrix view(Vector3 参照点)
 		{
-			return Matrix.CreateLookAt((Vector3) (this.m_単位行列.Backward * this.m_len), 参照点, this.m_単位行列.Up);
+			return Matrix.CreateLookAt(this.m_単位行列.Backward * this.m_len, 参照点, this.m_単位行列.Up);
 		}
 
 		public Matrix 単位行列
@@ -191,7 +189,7 @@ namespace torbelix
 		{
 			get
 			{
-				return (Vector3) (this.m_単位行列.Backward * this.m_len);
+				return this.m_単位行列.Backward * this.m_len;
 			}
 		}
 
