@@ -5,8 +5,6 @@ namespace torbelix
 	using Microsoft.Xna.Framework.Graphics;
 	using Microsoft.Xna.Framework.Input;
 	using System;
-	using System.Drawing;
-	using System.Runtime.CompilerServices;
 	using WindowsGame1;
 
 	internal class unit球 : Boid基本Model
@@ -27,75 +25,75 @@ namespace torbelix
 		public void Initialize(GraphicsDeviceManager graphics, float 半径)
 		{
 			float a = 半径;
-			this.unit線球 = new 線球(a, 4, false, Microsoft.Xna.Framework.Graphics.Color.Green, Microsoft.Xna.Framework.Graphics.Color.DarkGreen);
+			this.unit線球 = new 線球(a, 4, false, Color.Green, Color.DarkGreen);
 			this.unit線球.Initialize(graphics);
 			this.decl = new VertexDeclaration(graphics.GraphicsDevice, VertexPositionColor.VertexElements);
 			a = 半径 / 2f;
 			this.vbUnit = new VertexBuffer(graphics.GraphicsDevice, typeof(VertexPositionColor), 12, BufferUsage.WriteOnly);
 			this.vpcUnit = new VertexPositionColor[12];
-			int num2 = 0;
-			this.vpcUnit[num2].Position = new Vector3(-a, 0f, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Red;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(a, 0f, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Red;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, 0f, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Green;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, a, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Green;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, 0f, -a);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Blue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.Blue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(a, 0f, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, a, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(-a, 0f, 0f);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
-			num2++;
-			this.vpcUnit[num2].Position = new Vector3(0f, 0f, a);
-			this.vpcUnit[num2].Color = Microsoft.Xna.Framework.Graphics.Color.DarkSlateBlue;
-			num2++;
+			int 頂点 = 0;
+			this.vpcUnit[頂点].Position = new Vector3(-a, 0f, 0f);
+			this.vpcUnit[頂点].Color = Color.Red;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(a, 0f, 0f);
+			this.vpcUnit[頂点].Color = Color.Red;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, 0f, 0f);
+			this.vpcUnit[頂点].Color = Color.Green;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, a, 0f);
+			this.vpcUnit[頂点].Color = Color.Green;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, 0f, -a);
+			this.vpcUnit[頂点].Color = Color.Blue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[頂点].Color = Color.Blue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(a, 0f, 0f);
+			this.vpcUnit[頂点].Color = Color.DarkSlateBlue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[頂点].Color = Color.DarkSlateBlue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, a, 0f);
+			this.vpcUnit[頂点].Color = Color.DarkSlateBlue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[頂点].Color = Color.DarkSlateBlue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(-a, 0f, 0f);
+			this.vpcUnit[頂点].Color = Color.DarkSlateBlue;
+			頂点++;
+			this.vpcUnit[頂点].Position = new Vector3(0f, 0f, a);
+			this.vpcUnit[頂点].Color = Color.DarkSlateBlue;
+			頂点++;
 			this.vbUnit.SetData<VertexPositionColor>(this.vpcUnit);
 			a = 半径;
 			this.vb射程1 = new VertexBuffer(graphics.GraphicsDevice, typeof(VertexPositionColor), 33, BufferUsage.WriteOnly);
 			this.vpc射程1 = new VertexPositionColor[33];
-			float num = 1.5f;
+			float r = 1.5f;
 			for (int i = 0; i < 33; i++)
 			{
-				float num4 = (float) Math.Sin((double) (0.19634954084936207 * i));
-				float num5 = (float) Math.Cos((double) (0.19634954084936207 * i));
-				float num6 = num * num5;
-				float num7 = num * num4;
-				this.vpc射程1[i].Position = new Vector3(num6, num7, a);
-				this.vpc射程1[i].Color = Microsoft.Xna.Framework.Graphics.Color.Yellow;
+				float sin = (float)Math.Sin(Math.PI / 16 * i);
+				float cos = (float)Math.Cos(Math.PI / 16 * i);
+				float x = r * cos;
+				float y = r * sin;
+				this.vpc射程1[i].Position = new Vector3(x, y, a);
+				this.vpc射程1[i].Color = Color.Yellow;
 			}
 			this.vb射程1.SetData<VertexPositionColor>(this.vpc射程1);
 			this.vb射程2 = new VertexBuffer(graphics.GraphicsDevice, typeof(VertexPositionColor), 33, BufferUsage.WriteOnly);
 			this.vpc射程2 = new VertexPositionColor[33];
-			num = 1f;
+			r = 1f;
 			for (int j = 0; j < 33; j++)
 			{
-				float num9 = (float) Math.Sin((double) (0.19634954084936207 * j));
-				float num10 = (float) Math.Cos((double) (0.19634954084936207 * j));
-				float num11 = num * num10;
-				float num12 = num * num9;
-				this.vpc射程2[j].Position = new Vector3(num11, num12, a);
-				this.vpc射程2[j].Color = Microsoft.Xna.Framework.Graphics.Color.Blue;
+				float sin = (float)Math.Sin(Math.PI / 16 * j);
+				float cos = (float)Math.Cos(Math.PI / 16 * j);
+				float x = r * cos;
+				float y = r * sin;
+				this.vpc射程2[j].Position = new Vector3(x, y, a);
+				this.vpc射程2[j].Color = Color.Blue;
 			}
 			this.vb射程2.SetData<VertexPositionColor>(this.vpc射程2);
 		}
