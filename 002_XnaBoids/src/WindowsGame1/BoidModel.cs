@@ -116,18 +116,14 @@ namespace WindowsGame1
         }
         public void T_MovePosQ(Vector3 目標, float f速度, Int32 GameCount)
         {
-            Vector3 pos2;
-            pos2 = 目標 - pos;
-            T_Move(pos2, f速度, GameCount);
+            T_Move(目標 - pos, f速度, GameCount);
         }
         public void T_MoveV3(Vector3 目標方向, float f速度, Int32 GameCount)
         {
-            Vector3 pos2;
-            pos2 = 目標方向;
-            T_Move(pos2, f速度, GameCount);
+            T_Move(目標方向, f速度, GameCount);
         }
 
-        private void T_Move(Vector3 pos, float f速度, Int32 GameCount)
+        private void T_Move(Vector3 目標方向, float f速度, Int32 GameCount)
         {
 
             if (-1 != f速度)
@@ -147,9 +143,9 @@ namespace WindowsGame1
             float f可能角度 = m_可能角度rad;
             Vector3 v;
             float a1, r;
-            v = Vector3.Cross(単位行列.Backward, pos);
-            pos.Normalize();
-            a1 = Vector3.Dot(単位行列.Backward, pos);
+            v = Vector3.Cross(単位行列.Backward, 目標方向);
+            目標方向.Normalize();
+            a1 = Vector3.Dot(単位行列.Backward, 目標方向);
             if (a1 > 1.0f) a1 = 1.0f;
             if (a1 < -1.0f) a1 = -1.0f;
             r = (float)Math.Acos(a1);
@@ -171,24 +167,24 @@ namespace WindowsGame1
             m_new単位行列 = 単位行列 * Matrix.CreateFromAxisAngle(v, f可能角度);
             T_直進Q(m_new速度, GameCount);
         }
-        public void T_方位角測定(Vector3 pos, out float 方位角)
+        public void T_方位角測定(Vector3 方向, out float 方位角)
         {
-            if (pos == Vector3.Zero) pos = 単位行列.Backward;
-            pos.Normalize();
+            if (方向 == Vector3.Zero) 方向 = 単位行列.Backward;
+            方向.Normalize();
 
-            float a1 = Vector3.Dot(単位行列.Backward, pos);
+            float a1 = Vector3.Dot(単位行列.Backward, 方向);
             if (a1 > 1.0f) a1 = 1.0f;
             if (a1 < -1.0f) a1 = -1.0f;
             方位角 = (float)Math.Acos(a1);
         }
-        public void T_周囲角測定(Vector3 pos, out float 周囲角, out float abs周囲角)
+        public void T_周囲角測定(Vector3 方向, out float 周囲角, out float abs周囲角)
         {
             Vector3 v;
-            if (pos == Vector3.Zero) pos = 単位行列.Backward;
-            pos.Normalize();
+            if (方向 == Vector3.Zero) 方向 = 単位行列.Backward;
+            方向.Normalize();
 
 
-            v = Vector3.Cross(単位行列.Backward, pos);
+            v = Vector3.Cross(単位行列.Backward, 方向);
             if (Vector3.Zero == v) v = 単位行列.Left;
             v.Normalize();
 
@@ -225,10 +221,8 @@ namespace WindowsGame1
         {
             Boids世代++;
             Int32 i;
-            Int32 min = 99;
-            Int32 max = 102;
-            min = 96;
-            max = 105;
+            Int32 min = 96;
+            Int32 max = 105;
             i = rnd.Next(min, max);
             Boids方位視角 = Boids方位視角 / 100 * i;
             i = rnd.Next(min, max);
@@ -375,9 +369,7 @@ namespace WindowsGame1
             Vector3 topP1 = new Vector3(r, 0, 0);
             Vector3 topP2 = new Vector3(-r, 0, 0);
 
-            Vector3 Top = new Vector3(0, h, 0);
-
-            Top = new Vector3(0, h * 0.65f, 0);
+            Vector3 Top = new Vector3(0, h * 0.65f, 0);
 
             Vector3 Under = new Vector3(0, -h, 0);
 
