@@ -467,7 +467,6 @@ namespace WindowsGame1
                 Faces_面.Set(0, i, c);  // 反時計回りになるように指定
 
                 VaVector_spin軸 = NormalFromTriangle_法線設定(oVertices_頂点配列[Faces_面.A], oVertices_頂点配列[Faces_面.B], oVertices_頂点配列[Faces_面.C]);
-                col = Color.Green;
                 col = Col本体;
 
                 Vertices_頂点配列[頂点++] = new VertexPositionNormalColor(oVertices_頂点配列[Faces_面.A],  VaVector_spin軸, col);
@@ -546,8 +545,7 @@ namespace WindowsGame1
                 Faces_面.Set(計数, d, e);
 
                 VaVector_spin軸 = NormalFromTriangle_法線設定(oVertices_頂点配列[Faces_面.A], oVertices_頂点配列[Faces_面.B], oVertices_頂点配列[Faces_面.C]);
-                col = Color.Blue;
-                col =Col後方;
+                col = Col後方;
 
                 Vertices_頂点配列[頂点++] = new VertexPositionNormalColor(oVertices_頂点配列[Faces_面.A],  VaVector_spin軸, col);
                 Vertices_頂点配列[頂点++] = new VertexPositionNormalColor(oVertices_頂点配列[Faces_面.B],  VaVector_spin軸, col);
