@@ -8,7 +8,7 @@ namespace WindowsGame1
 		public float m_ワールド線球半径;
 		public bool m_bGame;
 		public int m_iGame;
-		public int m_iGameMax = 0x400;
+		public int m_iGameMax = 1024;
 		public bool m_bLog作成A;
 		public bool m_bLog作成B;
 		public bool m_b進化A;

@@ -724,7 +724,7 @@ namespace WindowsGame1
             this.m_表示種別 = this.m_表示種別 + 1;
             this.m_表示種別 = (表示種別)(((int)m_表示種別) % 3);
 
-            if ((int)this.m_表示種別 == 0)
+            if (this.m_表示種別 == 表示種別.ワールド表示)
             {
                 this.view = this.カメラ_ワールド.view(Vector3.Zero);
      
@@ -1103,8 +1103,8 @@ namespace WindowsGame1
 
         private Ray PickRay()
         {
-            Vector3 nearSource = new Vector3((float)mouseX, (float)mouseY, 0);
-            Vector3 farSource = new Vector3((float)mouseX, (float)mouseY, 1);
+            Vector3 nearSource = new Vector3(mouseX, mouseY, 0);
+            Vector3 farSource = new Vector3(mouseX, mouseY, 1);
             Matrix world = Matrix.CreateTranslation(0, 0, 0);
             Vector3 nearPoint = graphics.GraphicsDevice.Viewport.Unproject(nearSource, this.projP, this.view, world);
             Vector3 farPoint = graphics.GraphicsDevice.Viewport.Unproject(farSource, this.projP, this.view, world);
