@@ -291,13 +291,13 @@ namespace WindowsGame1
             }
             m_c = 0;
 
-            int dt朝狼 = dt.iボイド数A狼;
-            int dt朝犬 = dt.iボイド数A犬;
-            int dt朝羊 = dt.iボイド数A羊;
+            int dtA狼 = dt.iボイド数A狼;
+            int dtA犬 = dt.iボイド数A犬;
+            int dtA羊 = dt.iボイド数A羊;
 
-            int dt夕狼 = dt.iボイド数B狼;
-            int dt夕犬 = dt.iボイド数B犬;
-            int dt夕羊 = dt.iボイド数B羊;
+            int dtB狼 = dt.iボイド数B狼;
+            int dtB犬 = dt.iボイド数B犬;
+            int dtB羊 = dt.iボイド数B羊;
 
             for (int i = 0; i < group.teamA.Length; i++)
             {
@@ -305,7 +305,7 @@ namespace WindowsGame1
                 group.teamA[i].Boids世代 = 0;
                 group.teamA[i].Boids得点 = 0;
                 group.teamA[i].Boids減点 = 0;
-                if (dt朝狼 > i)
+                if (dtA狼 > i)
                 {
                     group.teamA[i].Boidsタイプ = BoidModel.Boids種別.狼;
                     group.teamA[i].性能設定ボイド2(
@@ -316,7 +316,7 @@ namespace WindowsGame1
                         dt.f速度A狼,
                         100);
                 }
-                else if ((dt朝狼 <= i) && ((dt朝狼 + dt朝犬) > i))
+                else if ((dtA狼 <= i) && ((dtA狼 + dtA犬) > i))
                 {
                     group.teamA[i].Boidsタイプ = BoidModel.Boids種別.犬;
                     group.teamA[i].性能設定ボイド2(
@@ -345,7 +345,7 @@ namespace WindowsGame1
                 group.teamB[i].Boids世代 = 0;
                 group.teamB[i].Boids得点 = 0;
                 group.teamB[i].Boids減点 = 0;
-                if (dt夕狼 > i)
+                if (dtB狼 > i)
                 {
                     group.teamB[i].Boidsタイプ = BoidModel.Boids種別.狼;
                     group.teamB[i].性能設定ボイド2(
@@ -356,7 +356,7 @@ namespace WindowsGame1
                         dt.f速度B狼,
                         100);
                 }
-                else if ((dt夕狼 <= i) && ((dt夕狼 + dt夕犬) > i))
+                else if ((dtB狼 <= i) && ((dtB狼 + dtB犬) > i))
                 {
                     group.teamB[i].Boidsタイプ = BoidModel.Boids種別.犬;
                     group.teamB[i].性能設定ボイド2(
