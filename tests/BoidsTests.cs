@@ -8,7 +8,7 @@ using Microsoft.Xna.Framework.Storage;
 using WindowsGame1;
 using Xunit;
 
-/// <summary>Jobs 2, 3 and 4 and the trails: F_Game and Boids as the program joins them.</summary>
+/// <summary>Steps, scoring and evolution, game mode and the trails: F_Game and Boids as the program joins them.</summary>
 public class BoidsTests
 {
     static F_Game NewGame(int a狼, int a羊, int b狼, int b羊)

@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework;
 using WindowsGame1;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: the settings and performance dialogs, opened by Game1's buttons.</summary>
+/// <summary>The settings and performance dialogs, opened by Game1's buttons.</summary>
 public class DialogTests
 {
     static Color TrailEnd(BoidModel boid)

@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Content.Pipeline;
 using Microsoft.Xna.Framework.Content.Pipeline.Graphics;
 using Xunit;
 
-/// <summary>Job 11: FontProcessor run as the content build runs it, from the folder of messages.txt.</summary>
+/// <summary>FontProcessor run as the content build runs it, from the folder of messages.txt.</summary>
 public class FontProcessorTests
 {
     class RecordingContext : ContentProcessorContext

@@ -5,7 +5,7 @@ using WindowsGame1;
 using Xunit;
 using Vector3 = Microsoft.Xna.Framework.Vector3;
 
-/// <summary>Jobs 1, 2, 5, 6 and 9: start, run and pause, views, picking and keys, through Game1's window.</summary>
+/// <summary>Start, run and pause, views, picking and keys, through Game1's window.</summary>
 public class GameTests
 {
     static int Counter(string title, string name) { return int.Parse(Regex.Match(title, name + @":(\d+)").Groups[1].Value); }

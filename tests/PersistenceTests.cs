@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using WindowsGame1;
 using Xunit;
 
-/// <summary>Job 10: what one run saves to XnaBoids.config on exit, the next start loads.</summary>
+/// <summary>What one run saves to XnaBoids.config on exit, the next start loads.</summary>
 public class PersistenceTests
 {
     [Fact]
